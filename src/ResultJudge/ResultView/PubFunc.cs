@@ -15,7 +15,7 @@ namespace ResultView
         
         [DllImport("kernel32")]
         public static extern int WritePrivateProfileString(String section, //쓰기
-        String key, String def, String filePath);
+        String key, String value, String filePath);
 
         public static string Getinivalue(string section, String key)
         {

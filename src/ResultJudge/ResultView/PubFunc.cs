@@ -79,7 +79,7 @@ namespace ResultView
                         {
                             do
                             {
-                                if (bytes[startIndex] >= (byte)128)
+                                if (bytes[startIndex] >= 128)
                                 {
                                     startIndex++;
                                 }
@@ -98,7 +98,7 @@ namespace ResultView
                         int chkPoint = 0;
                         for (; chkPoint < nLen; chkPoint++)
                         {
-                            if (bytes[startIndex + chkPoint] >= (byte)128)
+                            if (bytes[startIndex + chkPoint] >= 128)
                             {
                                 chkPoint++;
                             }
